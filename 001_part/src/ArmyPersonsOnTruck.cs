@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArmyPersonsOnTruck : MonoBehaviour {
+
+    public int howManyManCounter;
+}
