@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: the members the scripts, host and tests call; no
-// rendering, physics or collisions.
+// A plain stand-in for the Unity engine: the members the scripts, host and tests call.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -104,7 +103,7 @@ public class Transform : Component
     // Degrees, about its own axes.
     public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
     public void LookAt(Transform target) => LookAt(target.position);
-    public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
+    public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
 
     public void DetachChildren()
     {
@@ -173,7 +172,6 @@ public class Camera : Component
 {
     public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-    // A plain mapping.
     public Vector3 WorldToScreenPoint(Vector3 position) => position - transform.position;
 }
 

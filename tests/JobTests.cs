@@ -83,7 +83,7 @@ public class JobTests
         var patrol = Scene.Patrol(false);
         Scene.Run(2);
         var at = patrol.transform.position;
-        Assert.True(at.z > 3 && patrol.GetComponent<Rigidbody>().velocity == Vector3.zero);
+        Assert.True(at.z > 3 && patrol.GetComponent<Rigidbody>().velocity == Vector3.zero && (patrol.transform.rotation * forward).z > 0.9f);
         GameObject.FindWithTag("Player").transform.position = at + right * 5.9f;
         Scene.Run(0.1f);
         Near(right, patrol.transform.rotation * forward);

@@ -36,7 +36,7 @@ public class oneWayPoint : MonoBehaviour
         // Truncated to whole units before comparing, so 5.9 counts as 5 and still stops the
         // character.
         int num = (int)Vector3.Distance(other.position, transform.position);
-        Vector3 vector = default(Vector3);
+        Vector3 vector = transform.position;
         Vector3 vector2 = default(Vector3);
         Vector3 velocity = default(Vector3);
 
