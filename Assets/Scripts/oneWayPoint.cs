@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class oneWayPoint : MonoBehaviour
@@ -40,7 +39,7 @@ public class oneWayPoint : MonoBehaviour
         Vector3 vector2 = default(Vector3);
         Vector3 velocity = default(Vector3);
 
-        if (currentWaypoint < Extensions.get_length(Waypoint))
+        if (currentWaypoint < Waypoint.Length)
         {
             vector = Waypoint[currentWaypoint].position;
             vector2 = vector - transform.position;
