@@ -9,7 +9,7 @@ public class oneWayPoint : MonoBehaviour
     private int currentWaypoint;
     public bool loop;
     public int distance;
-    private Transform other;
+    private Transform player;
 
     public oneWayPoint()
     {
@@ -27,33 +27,33 @@ public class oneWayPoint : MonoBehaviour
 
     public virtual void Start()
     {
-        other = GameObject.FindWithTag("Player").transform;
+        player = GameObject.FindWithTag("Player").transform;
     }
 
     public virtual void Update()
     {
         // Truncated to whole units before comparing, so 5.9 counts as 5 and still stops the
         // character.
-        int num = (int)Vector3.Distance(other.position, transform.position);
-        Vector3 vector = transform.position;
-        Vector3 vector2 = default(Vector3);
+        int playerDistance = (int)Vector3.Distance(player.position, transform.position);
+        Vector3 target = transform.position;
+        Vector3 toTarget = default(Vector3);
         Vector3 velocity = default(Vector3);
 
         if (currentWaypoint < Waypoint.Length)
         {
-            vector = Waypoint[currentWaypoint].position;
-            vector2 = vector - transform.position;
+            target = Waypoint[currentWaypoint].position;
+            toTarget = target - transform.position;
             velocity = GetComponent<Rigidbody>().velocity;
 
             // Within one unit the point counts as reached; this frame keeps the current velocity
             // and the next point is used next frame.
-            if (vector2.magnitude < 1)
+            if (toTarget.magnitude < 1)
             {
                 currentWaypoint++;
             }
             else
             {
-                velocity = vector2.normalized * speed;
+                velocity = toTarget.normalized * speed;
             }
         }
         else if (loop)
@@ -67,17 +67,17 @@ public class oneWayPoint : MonoBehaviour
 
         GetComponent<Rigidbody>().velocity = velocity;
 
-        if (num > distance)
+        if (playerDistance > distance)
         {
             GetComponent<Rigidbody>().velocity = velocity;
-            transform.LookAt(vector);
+            transform.LookAt(target);
             GetComponent<Animation>().CrossFade("walk");
         }
 
         // Near the player this overrides the walk velocity set above.
-        if (num <= distance)
+        if (playerDistance <= distance)
         {
-            transform.LookAt(other);
+            transform.LookAt(player);
             GetComponent<Rigidbody>().velocity = Vector3.zero;
             GetComponent<Animation>().CrossFade("idle");
         }
