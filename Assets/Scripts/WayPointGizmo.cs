@@ -6,8 +6,6 @@ public class WayPointGizmo : MonoBehaviour
 {
     public Transform[] waypoints;
 
-    public WayPointGizmo() { }
-
     /// <summary>
     /// Draws an open chain: each point links to the one before, never the last back to the first.
     /// </summary>
