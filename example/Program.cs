@@ -1,4 +1,4 @@
-// The start: one scene with all six behaviours, run for some seconds; below, the host's part.
+// One scene with all six behaviours, run for some seconds; below, the host's part.
 using static System.Console;
 using UnityEngine;
 

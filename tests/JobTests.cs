@@ -1,4 +1,4 @@
-// A test a job, with its branches; one class, so each runs alone.
+// One test for each job, with its branches; one class, so each runs alone.
 using UnityEngine;
 using Xunit;
 
